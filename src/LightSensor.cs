@@ -1,0 +1,80 @@
+using System;
+using UnityAOT;
+using UnityPlugin;
+
+namespace SmartGlass
+{
+	public class LightSensor : IWrappedObject, IDisposable
+	{
+		private IntPtr m_Self;
+
+
+		public uint MinimumReportInterval
+		{
+			get { return LightSensorPlugin.LightSensor_MinimumReportInterval(m_Self); }
+		}
+
+
+		public uint ReportInterval
+		{
+			get { return LightSensorPlugin.LightSensor_ReportInterval(m_Self); }
+			set { LightSensorPlugin.LightSensor_SetReportInterval(m_Self, value); }
+		}
+
+
+		public LightSensorReading GetCurrentReading()
+		{
+			IntPtr __ret = LightSensorPlugin.LightSensor_GetCurrentReading(m_Self);
+			if (__ret == IntPtr.Zero)
+				return null;
+			var ____result = new LightSensorReading(__ret);
+			return ____result;
+		}
+
+
+		public static LightSensor GetDefault()
+		{
+			IntPtr __ret = LightSensorPlugin.LightSensor_GetDefault();
+			if (__ret == IntPtr.Zero)
+				return null;
+			var ____result = new LightSensor(__ret);
+			return ____result;
+		}
+
+
+		public LightSensor( IntPtr self )
+		{
+			SetNativePtr( self );
+		}
+		public LightSensor( )
+		{
+			m_Self = IntPtr.Zero;
+		}
+
+		public void SetNativePtr( IntPtr self )
+		{
+			m_Self = self;
+		}
+
+		public IntPtr GetNativePtr( )
+		{
+			return m_Self;
+		}
+
+		~LightSensor( )
+		{
+			Dispose( );
+		}
+
+		public void Dispose( )
+		{
+			if (m_Self != IntPtr.Zero)
+			{
+				LightSensorPlugin.LightSensor_Dispose(m_Self);
+				#if UNITY_EDITOR
+				GC.SuppressFinalize(this);
+				#endif
+			}
+		}
+	}
+}
