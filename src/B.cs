@@ -164,6 +164,84 @@ namespace SmartGlass
         public static extern void OrientationSensorReading_Dispose(IntPtr self);
     }
 
+    public class AccelerometerPlugin
+    {
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern UInt32 Accelerometer_MinimumReportInterval(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern UInt32 Accelerometer_ReportInterval(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern void Accelerometer_SetReportInterval(IntPtr self, UInt32 val);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern void Accelerometer_Dispose(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern IntPtr Accelerometer_GetCurrentReading(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern IntPtr Accelerometer_GetDefault();
+    }
+
+    public class AccelerometerReadingPlugin
+    {
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern double AccelerometerReading_AccelerationX(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern double AccelerometerReading_AccelerationY(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern double AccelerometerReading_AccelerationZ(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern UInt64 AccelerometerReading_Timestamp(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern void AccelerometerReading_Dispose(IntPtr self);
+    }
+
+    public class GyrometerPlugin
+    {
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern UInt32 Gyrometer_MinimumReportInterval(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern UInt32 Gyrometer_ReportInterval(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern void Gyrometer_SetReportInterval(IntPtr self, UInt32 val);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern void Gyrometer_Dispose(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern IntPtr Gyrometer_GetCurrentReading(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern IntPtr Gyrometer_GetDefault();
+    }
+
+    public class GyrometerReadingPlugin
+    {
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern double GyrometerReading_AngularVelocityX(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern double GyrometerReading_AngularVelocityY(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern double GyrometerReading_AngularVelocityZ(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern UInt64 GyrometerReading_Timestamp(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern void GyrometerReading_Dispose(IntPtr self);
+    }
+
     /// <summary>
     /// A native collection of devices, read by index from zero up to Size minus one.
     /// </summary>
@@ -432,5 +510,53 @@ namespace SmartGlass
         /// </summary>
         [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
         public static extern bool SmartGlassTextEntrySurfaceCallbacks_UnRegisterForSmartGlassTextEntryTextEntryFinishedCallback(IntPtr surface, Int64 eventHandler);
+    }
+
+    public class SmartGlassAuxiliaryStreamPlugin
+    {
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern void SmartGlassAuxiliaryStream_Open(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern void SmartGlassAuxiliaryStream_Close(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern bool SmartGlassAuxiliaryStream_Read(IntPtr self, IntPtr data, Int32 length);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern bool SmartGlassAuxiliaryStream_Write(IntPtr self, IntPtr data, Int32 length);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern void SmartGlassAuxiliaryStream_Dispose(IntPtr self);
+    }
+
+    public class SmartGlassPointingPointWrapperPlugin
+    {
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern UInt32 SmartGlassPointingPointWrapper_FrameId(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern int SmartGlassPointingPointWrapper_IsInContact(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern UInt32 SmartGlassPointingPointWrapper_PointerId(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern float SmartGlassPointingPointWrapper_posX(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern float SmartGlassPointingPointWrapper_posY(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern float SmartGlassPointingPointWrapper_rawPosX(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern float SmartGlassPointingPointWrapper_rawPosY(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern UInt64 SmartGlassPointingPointWrapper_Timestamp(IntPtr self);
+
+        [DllImport("SmartGlass", CallingConvention = CallingConvention.StdCall)]
+        public static extern void SmartGlassPointingPointWrapper_Dispose(IntPtr self);
     }
 }
