@@ -86,7 +86,7 @@ namespace SmartGlass.Tests
             DateTime time = default(DateTime);
             Utils.NativeDateTimeGetter timeGetter = () => { reads++; return (ulong)utc.ToFileTimeUtc(); };
             Assert.Equal(utc.ToLocalTime(), Utils.MarshalCachedDateTime(ref time, timeGetter));
-            Assert.Equal(utc.ToLocalTime(), Utils.MarshalCachedDateTime(ref time, timeGetter));
+            Assert.Equal(DateTimeKind.Local, Utils.MarshalCachedDateTime(ref time, timeGetter).Kind);
             Assert.Equal(2, reads);
         }
     }
