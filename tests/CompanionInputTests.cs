@@ -16,9 +16,7 @@ namespace SmartGlass.Tests
     {
         public CompanionInputTests()
         {
-            Companion.Reset();
-            Companion.Connect("tablet-1", "Living room tablet", 7, "2533274790395904", 160, 150);
-            Companion.Connect("phone-2", "Phone", 8, "2533274790395905", 320, 320);
+            DeviceTests.ConnectTwoDevices();
         }
 
         [Fact]

@@ -15,6 +15,11 @@ namespace SmartGlass.Tests
     {
         public DeviceTests()
         {
+            ConnectTwoDevices();
+        }
+
+        internal static void ConnectTwoDevices()
+        {
             Companion.Reset();
             Companion.Connect("tablet-1", "Living room tablet", 7, "2533274790395904", 160, 150);
             Companion.Connect("phone-2", "Phone", 8, "2533274790395905", 320, 320);
