@@ -148,22 +148,14 @@ static intptr_t new_handle(int kind, Device *device, void *data)
     return handle;
 }
 
-static Device *device_of(intptr_t handle, int kind)
+/* A copy of the handle's entry; all zero for a handle that find() refuses. */
+static Entry entry_of(intptr_t handle, int kind)
 {
     lock();
     Entry *e = find(handle, kind);
-    Device *device = e ? e->device : NULL;
+    Entry copy = e ? *e : (Entry){ 0 };
     unlock();
-    return device;
-}
-
-static void *data_of(intptr_t handle, int kind)
-{
-    lock();
-    Entry *e = find(handle, kind);
-    void *data = e ? e->data : NULL;
-    unlock();
-    return data;
+    return copy;
 }
 
 static Device *device_by_id(const char16_t *id)
@@ -256,9 +248,9 @@ static void fire(int event, int kind, Device *device, const void *data, size_t s
 /* Devices and their parts. */
 
 #define FIELD(type, name, kind, field) \
-    type name(intptr_t self) { Device *d = device_of(self, kind); return d ? d->field : 0; }
+    type name(intptr_t self) { Device *d = entry_of(self, kind).device; return d ? d->field : 0; }
 #define PART(name, from, kind) \
-    intptr_t name(intptr_t self) { Device *d = device_of(self, from); return d ? new_handle(kind, d, NULL) : 0; }
+    intptr_t name(intptr_t self) { Device *d = entry_of(self, from).device; return d ? new_handle(kind, d, NULL) : 0; }
 #define DISPOSE(name, kind) \
     void name(intptr_t self) { release(self, kind); }
 
@@ -318,13 +310,13 @@ int32_t SmartGlassDevice_SetActiveSurfaceAsync(intptr_t device, intptr_t surface
 
 uint32_t SmartGlassDeviceCollection_Size(intptr_t self)
 {
-    Collection *c = data_of(self, K_COLLECTION);
+    Collection *c = entry_of(self, K_COLLECTION).data;
     return c ? (uint32_t)c->count : 0;
 }
 
 intptr_t SmartGlassDeviceCollection_GetAt(intptr_t self, uint32_t idx)
 {
-    Collection *c = data_of(self, K_COLLECTION);
+    Collection *c = entry_of(self, K_COLLECTION).data;
     return c && idx < c->count ? new_handle(K_DEVICE, c->devices[idx], NULL) : 0;
 }
 
@@ -338,7 +330,7 @@ DISPOSE(SmartGlassHtmlSurface_Dispose, K_HTML)
 
 int32_t SmartGlassHtmlSurface_Visible(intptr_t self)
 {
-    Device *d = device_of(self, K_HTML);
+    Device *d = entry_of(self, K_HTML).device;
     return d && d->shown == HTML_SURFACE;
 }
 
@@ -357,7 +349,7 @@ int32_t SmartGlassHtmlSurface_SubmitMessageAsync(intptr_t surface, const char16_
     return ok;
 }
 
-const char16_t *SmartGlassMessageReceivedEventArgs_Message(intptr_t self) { return data_of(self, K_MESSAGE); }
+const char16_t *SmartGlassMessageReceivedEventArgs_Message(intptr_t self) { return entry_of(self, K_MESSAGE).data; }
 DISPOSE(SmartGlassMessageReceivedEventArgs_Dispose, K_MESSAGE)
 
 #define CALLBACKS(Event, event, Type) \
@@ -380,13 +372,13 @@ CALLBACKS(TextEntrySurfaceCallbacks_RegisterForSmartGlassTextEntryTextEntryFinis
 /* Only while the surface's handle is live. */
 int32_t SmartGlassTextEntrySurfaceCallbacks_UnRegisterForSmartGlassTextEntryTextEntryFinishedCallback(intptr_t surface, int64_t eventHandler)
 {
-    return device_of(surface, K_TEXT_ENTRY) ? remove_registration(TEXT_ENTRY_FINISHED, eventHandler) : 0;
+    return entry_of(surface, K_TEXT_ENTRY).device ? remove_registration(TEXT_ENTRY_FINISHED, eventHandler) : 0;
 }
 
 /* Touches. */
 
 #define POINT_FIELD(type, name, expr) \
-    type SmartGlassPointingPointWrapper_##name(intptr_t self) { Point *p = data_of(self, K_POINT); return p ? expr : 0; }
+    type SmartGlassPointingPointWrapper_##name(intptr_t self) { Point *p = entry_of(self, K_POINT).data; return p ? expr : 0; }
 
 POINT_FIELD(uint32_t, FrameId, p->frameId)
 POINT_FIELD(int32_t, IsInContact, p->inContact)
@@ -440,7 +432,7 @@ DISPOSE(SmartGlassTextEntrySurface_Dispose, K_TEXT_ENTRY)
 
 int32_t SmartGlassTextEntrySurface_Visible(intptr_t self)
 {
-    Device *d = device_of(self, K_TEXT_ENTRY);
+    Device *d = entry_of(self, K_TEXT_ENTRY).device;
     return d && d->shown == TEXT_ENTRY_SURFACE;
 }
 
@@ -492,18 +484,18 @@ static intptr_t default_sensor(int sensor)
 
 static double reading_value(intptr_t self, int sensor, int i)
 {
-    Reading *r = data_of(self, K_READING + sensor);
+    Reading *r = entry_of(self, K_READING + sensor).data;
     return r ? r->values[i] : 0;
 }
 
 static uint64_t reading_time(intptr_t self, int sensor)
 {
-    Reading *r = data_of(self, K_READING + sensor);
+    Reading *r = entry_of(self, K_READING + sensor).data;
     return r ? r->timestamp : 0;
 }
 
 #define SENSOR(Name, sensor) \
-    uint32_t Name##_MinimumReportInterval(intptr_t self) { return device_of(self, K_SENSOR + sensor) ? MINIMUM_REPORT_INTERVAL : 0; } \
+    uint32_t Name##_MinimumReportInterval(intptr_t self) { return entry_of(self, K_SENSOR + sensor).device ? MINIMUM_REPORT_INTERVAL : 0; } \
     FIELD(uint32_t, Name##_ReportInterval, K_SENSOR + sensor, sensors[sensor].reportInterval) \
     void Name##_SetReportInterval(intptr_t self, uint32_t val) { set_report_interval(self, sensor, val); } \
     intptr_t Name##_GetCurrentReading(intptr_t self) { return current_reading(self, sensor); } \
