@@ -51,6 +51,7 @@ namespace SmartGlass
 			if (m_Self != IntPtr.Zero)
 			{
 				CompassReadingPlugin.CompassReading_Dispose(m_Self);
+				m_Self = IntPtr.Zero;
 				#if UNITY_EDITOR
 				GC.SuppressFinalize(this);
 				#endif

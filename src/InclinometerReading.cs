@@ -63,6 +63,7 @@ namespace SmartGlass
 			if (m_Self != IntPtr.Zero)
 			{
 				InclinometerReadingPlugin.InclinometerReading_Dispose(m_Self);
+				m_Self = IntPtr.Zero;
 				#if UNITY_EDITOR
 				GC.SuppressFinalize(this);
 				#endif

@@ -71,6 +71,7 @@ namespace SmartGlass
 			if (m_Self != IntPtr.Zero)
 			{
 				OrientationSensorPlugin.OrientationSensor_Dispose(m_Self);
+				m_Self = IntPtr.Zero;
 				#if UNITY_EDITOR
 				GC.SuppressFinalize(this);
 				#endif

@@ -45,6 +45,7 @@ namespace SmartGlass
 			if (m_Self != IntPtr.Zero)
 			{
 				OrientationSensorReadingPlugin.OrientationSensorReading_Dispose(m_Self);
+				m_Self = IntPtr.Zero;
 				#if UNITY_EDITOR
 				GC.SuppressFinalize(this);
 				#endif

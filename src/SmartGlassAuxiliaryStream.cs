@@ -62,6 +62,7 @@ namespace SmartGlass
 			if (m_Self != IntPtr.Zero)
 			{
 				SmartGlassAuxiliaryStreamPlugin.SmartGlassAuxiliaryStream_Dispose(m_Self);
+				m_Self = IntPtr.Zero;
 				#if UNITY_EDITOR
 				GC.SuppressFinalize(this);
 				#endif

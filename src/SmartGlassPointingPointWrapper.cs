@@ -121,6 +121,7 @@ namespace SmartGlass
             if (m_Self != IntPtr.Zero)
             {
                 SmartGlassPointingPointWrapperPlugin.SmartGlassPointingPointWrapper_Dispose(m_Self);
+                m_Self = IntPtr.Zero;
             }
         }
 

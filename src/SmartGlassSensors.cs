@@ -144,6 +144,7 @@ namespace SmartGlass
             if (m_Self != IntPtr.Zero)
             {
                 SmartGlassSensorsPlugin.SmartGlassSensors_Dispose(m_Self);
+                m_Self = IntPtr.Zero;
             }
         }
 

@@ -192,6 +192,7 @@ namespace SmartGlass
             if (m_Self != IntPtr.Zero)
             {
                 SmartGlassTextEntrySurfacePlugin.SmartGlassTextEntrySurface_Dispose(m_Self);
+                m_Self = IntPtr.Zero;
             }
         }
 

@@ -45,6 +45,24 @@ namespace SmartGlass.Tests
             Assert.Equal(50u, sensors.Gyrometer.ReportInterval);
             Assert.Equal(0u, sensors.Compass.ReportInterval);
             Assert.Equal(16u, sensors.Gyrometer.MinimumReportInterval);
+
+            IDisposable[] wrappers = { acceleration, sensors.Compass.GetCurrentReading(), rotation, tilt, sensors.OrientationSensor.GetCurrentReading(),
+                sensors.Accelerometer, sensors.Compass, sensors.Gyrometer, sensors.Inclinometer, sensors.OrientationSensor, sensors };
+            AssertDisposeReleasesOnce(wrappers);
+        }
+
+        /// <summary>
+        /// Dispose twice, as an explicit Dispose and then the finalizer do: the handle is gone after
+        /// the first.
+        /// </summary>
+        private static void AssertDisposeReleasesOnce(params IDisposable[] wrappers)
+        {
+            foreach (IDisposable wrapper in wrappers)
+            {
+                wrapper.Dispose();
+                Assert.Equal(IntPtr.Zero, ((IWrappedObject)wrapper).GetNativePtr());
+                wrapper.Dispose();
+            }
         }
 
         [Fact]
@@ -53,7 +71,9 @@ namespace SmartGlass.Tests
             Companion.SetReading("phone-2", CompanionSensor.LightSensor, 100, 0, 0);
             Companion.SetReading("tablet-1", CompanionSensor.LightSensor, 300, 0, 0);
 
-            Assert.Equal(300f, LightSensor.GetDefault().GetCurrentReading().IlluminanceInLux);
+            LightSensor light = LightSensor.GetDefault();
+            Assert.Equal(300f, light.GetCurrentReading().IlluminanceInLux);
+            AssertDisposeReleasesOnce(light.GetCurrentReading(), light);
             Assert.NotNull(Accelerometer.GetDefault());
             Assert.NotNull(Compass.GetDefault());
             Assert.NotNull(Gyrometer.GetDefault());
@@ -73,12 +93,14 @@ namespace SmartGlass.Tests
         public void TouchesArriveUntilUnregistered()
         {
             var points = new List<string>();
+            var wrappers = new List<SmartGlassPointingPointWrapper>();
             ObjectResultCallback touched = (result, lresult, userData) =>
             {
                 using (var p = new SmartGlassPointingPointWrapper(lresult))
                 {
                     Assert.NotEqual(0ul, p.Timestamp);
                     points.Add(string.Join(" ", userData, p.FrameId, p.IsInContact, p.PointerId, p.posX, p.posY, p.rawPosX, p.rawPosY));
+                    wrappers.Add(p);
                 }
             };
             long pressed = SmartGlassHtmlSurfaceCallbacksPlugin.SmartGlassHtmlSurfaceCallbacks_RegisterForPointerPressedCallback(touched, new IntPtr(1));
@@ -99,6 +121,7 @@ namespace SmartGlass.Tests
                 "2 2 True 5 288 96 480 150",
                 "3 3 False 5 288 96 480 150",
             }, points);
+            AssertDisposeReleasesOnce(wrappers.ToArray());
             GC.KeepAlive(touched);
         }
 
@@ -139,6 +162,7 @@ namespace SmartGlass.Tests
             Companion.Type("tablet-1", "Eve");
             Companion.FinishTextEntry("tablet-1", (uint)TextEntryResult.Cancelled);
             Assert.Equal(new[] { "changed True", "finished True" }, events);
+            AssertDisposeReleasesOnce(text);
             GC.KeepAlive(changed);
             GC.KeepAlive(finished);
         }
@@ -162,6 +186,7 @@ namespace SmartGlass.Tests
             Marshal.Copy(buffer, bytes, 0, 3);
             Assert.Equal(new byte[] { 9, 8, 7 }, bytes[..3]);
             stream.Close();
+            AssertDisposeReleasesOnce(stream);
             Marshal.FreeHGlobal(buffer);
         }
 
