@@ -52,8 +52,8 @@ namespace SmartGlass.Tests
         }
 
         /// <summary>
-        /// Dispose twice, as an explicit Dispose and then the finalizer do: the handle is gone after
-        /// the first.
+        /// After a Dispose the handle is zero, so a further Dispose, or the finalizer, releases
+        /// nothing.
         /// </summary>
         private static void AssertDisposeReleasesOnce(params IDisposable[] wrappers)
         {
