@@ -27,8 +27,7 @@ namespace SmartGlass
 			IntPtr __ret = AccelerometerPlugin.Accelerometer_GetCurrentReading(m_Self);
 			if (__ret == IntPtr.Zero)
 				return null;
-			var ____result = new AccelerometerReading(__ret);
-			return ____result;
+			return new AccelerometerReading(__ret);
 		}
 
 
@@ -37,8 +36,7 @@ namespace SmartGlass
 			IntPtr __ret = AccelerometerPlugin.Accelerometer_GetDefault();
 			if (__ret == IntPtr.Zero)
 				return null;
-			var ____result = new Accelerometer(__ret);
-			return ____result;
+			return new Accelerometer(__ret);
 		}
 
 

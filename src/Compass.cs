@@ -27,8 +27,7 @@ namespace SmartGlass
 			IntPtr __ret = CompassPlugin.Compass_GetCurrentReading(m_Self);
 			if (__ret == IntPtr.Zero)
 				return null;
-			var ____result = new CompassReading(__ret);
-			return ____result;
+			return new CompassReading(__ret);
 		}
 
 
@@ -37,8 +36,7 @@ namespace SmartGlass
 			IntPtr __ret = CompassPlugin.Compass_GetDefault();
 			if (__ret == IntPtr.Zero)
 				return null;
-			var ____result = new Compass(__ret);
-			return ____result;
+			return new Compass(__ret);
 		}
 
 

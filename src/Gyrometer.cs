@@ -27,8 +27,7 @@ namespace SmartGlass
 			IntPtr __ret = GyrometerPlugin.Gyrometer_GetCurrentReading(m_Self);
 			if (__ret == IntPtr.Zero)
 				return null;
-			var ____result = new GyrometerReading(__ret);
-			return ____result;
+			return new GyrometerReading(__ret);
 		}
 
 
@@ -37,8 +36,7 @@ namespace SmartGlass
 			IntPtr __ret = GyrometerPlugin.Gyrometer_GetDefault();
 			if (__ret == IntPtr.Zero)
 				return null;
-			var ____result = new Gyrometer(__ret);
-			return ____result;
+			return new Gyrometer(__ret);
 		}
 
 

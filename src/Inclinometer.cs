@@ -27,8 +27,7 @@ namespace SmartGlass
 			IntPtr __ret = InclinometerPlugin.Inclinometer_GetCurrentReading(m_Self);
 			if (__ret == IntPtr.Zero)
 				return null;
-			var ____result = new InclinometerReading(__ret);
-			return ____result;
+			return new InclinometerReading(__ret);
 		}
 
 
@@ -37,8 +36,7 @@ namespace SmartGlass
 			IntPtr __ret = InclinometerPlugin.Inclinometer_GetDefault();
 			if (__ret == IntPtr.Zero)
 				return null;
-			var ____result = new Inclinometer(__ret);
-			return ____result;
+			return new Inclinometer(__ret);
 		}
 
 

@@ -27,8 +27,7 @@ namespace SmartGlass
 			IntPtr __ret = LightSensorPlugin.LightSensor_GetCurrentReading(m_Self);
 			if (__ret == IntPtr.Zero)
 				return null;
-			var ____result = new LightSensorReading(__ret);
-			return ____result;
+			return new LightSensorReading(__ret);
 		}
 
 
@@ -37,8 +36,7 @@ namespace SmartGlass
 			IntPtr __ret = LightSensorPlugin.LightSensor_GetDefault();
 			if (__ret == IntPtr.Zero)
 				return null;
-			var ____result = new LightSensor(__ret);
-			return ____result;
+			return new LightSensor(__ret);
 		}
 
 

@@ -27,8 +27,7 @@ namespace SmartGlass
 			IntPtr __ret = OrientationSensorPlugin.OrientationSensor_GetCurrentReading(m_Self);
 			if (__ret == IntPtr.Zero)
 				return null;
-			var ____result = new OrientationSensorReading(__ret);
-			return ____result;
+			return new OrientationSensorReading(__ret);
 		}
 
 
@@ -37,8 +36,7 @@ namespace SmartGlass
 			IntPtr __ret = OrientationSensorPlugin.OrientationSensor_GetDefault();
 			if (__ret == IntPtr.Zero)
 				return null;
-			var ____result = new OrientationSensor(__ret);
-			return ____result;
+			return new OrientationSensor(__ret);
 		}
 
 

@@ -23,14 +23,12 @@ namespace SmartGlass
 
 		public Boolean Read( IntPtr data, Int32 length )
 		{
-			Boolean __ret = SmartGlassAuxiliaryStreamPlugin.SmartGlassAuxiliaryStream_Read(m_Self, data, length);
-			return __ret;
+			return SmartGlassAuxiliaryStreamPlugin.SmartGlassAuxiliaryStream_Read(m_Self, data, length);
 		}
 
 		public Boolean Write( IntPtr data, Int32 length )
 		{
-			Boolean __ret = SmartGlassAuxiliaryStreamPlugin.SmartGlassAuxiliaryStream_Write(m_Self, data, length);
-			return __ret;
+			return SmartGlassAuxiliaryStreamPlugin.SmartGlassAuxiliaryStream_Write(m_Self, data, length);
 		}
 
 		public SmartGlassAuxiliaryStream( IntPtr self )
