@@ -24,19 +24,19 @@ namespace SmartGlass
 
 		public AccelerometerReading GetCurrentReading()
 		{
-			IntPtr __ret = AccelerometerPlugin.Accelerometer_GetCurrentReading(m_Self);
-			if (__ret == IntPtr.Zero)
+			IntPtr retVal = AccelerometerPlugin.Accelerometer_GetCurrentReading(m_Self);
+			if (retVal == IntPtr.Zero)
 				return null;
-			return new AccelerometerReading(__ret);
+			return new AccelerometerReading(retVal);
 		}
 
 
 		public static Accelerometer GetDefault()
 		{
-			IntPtr __ret = AccelerometerPlugin.Accelerometer_GetDefault();
-			if (__ret == IntPtr.Zero)
+			IntPtr retVal = AccelerometerPlugin.Accelerometer_GetDefault();
+			if (retVal == IntPtr.Zero)
 				return null;
-			return new Accelerometer(__ret);
+			return new Accelerometer(retVal);
 		}
 
 

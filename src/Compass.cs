@@ -24,19 +24,19 @@ namespace SmartGlass
 
 		public CompassReading GetCurrentReading()
 		{
-			IntPtr __ret = CompassPlugin.Compass_GetCurrentReading(m_Self);
-			if (__ret == IntPtr.Zero)
+			IntPtr retVal = CompassPlugin.Compass_GetCurrentReading(m_Self);
+			if (retVal == IntPtr.Zero)
 				return null;
-			return new CompassReading(__ret);
+			return new CompassReading(retVal);
 		}
 
 
 		public static Compass GetDefault()
 		{
-			IntPtr __ret = CompassPlugin.Compass_GetDefault();
-			if (__ret == IntPtr.Zero)
+			IntPtr retVal = CompassPlugin.Compass_GetDefault();
+			if (retVal == IntPtr.Zero)
 				return null;
-			return new Compass(__ret);
+			return new Compass(retVal);
 		}
 
 

@@ -24,19 +24,19 @@ namespace SmartGlass
 
 		public GyrometerReading GetCurrentReading()
 		{
-			IntPtr __ret = GyrometerPlugin.Gyrometer_GetCurrentReading(m_Self);
-			if (__ret == IntPtr.Zero)
+			IntPtr retVal = GyrometerPlugin.Gyrometer_GetCurrentReading(m_Self);
+			if (retVal == IntPtr.Zero)
 				return null;
-			return new GyrometerReading(__ret);
+			return new GyrometerReading(retVal);
 		}
 
 
 		public static Gyrometer GetDefault()
 		{
-			IntPtr __ret = GyrometerPlugin.Gyrometer_GetDefault();
-			if (__ret == IntPtr.Zero)
+			IntPtr retVal = GyrometerPlugin.Gyrometer_GetDefault();
+			if (retVal == IntPtr.Zero)
 				return null;
-			return new Gyrometer(__ret);
+			return new Gyrometer(retVal);
 		}
 
 

@@ -24,19 +24,19 @@ namespace SmartGlass
 
 		public InclinometerReading GetCurrentReading()
 		{
-			IntPtr __ret = InclinometerPlugin.Inclinometer_GetCurrentReading(m_Self);
-			if (__ret == IntPtr.Zero)
+			IntPtr retVal = InclinometerPlugin.Inclinometer_GetCurrentReading(m_Self);
+			if (retVal == IntPtr.Zero)
 				return null;
-			return new InclinometerReading(__ret);
+			return new InclinometerReading(retVal);
 		}
 
 
 		public static Inclinometer GetDefault()
 		{
-			IntPtr __ret = InclinometerPlugin.Inclinometer_GetDefault();
-			if (__ret == IntPtr.Zero)
+			IntPtr retVal = InclinometerPlugin.Inclinometer_GetDefault();
+			if (retVal == IntPtr.Zero)
 				return null;
-			return new Inclinometer(__ret);
+			return new Inclinometer(retVal);
 		}
 
 

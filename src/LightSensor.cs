@@ -24,19 +24,19 @@ namespace SmartGlass
 
 		public LightSensorReading GetCurrentReading()
 		{
-			IntPtr __ret = LightSensorPlugin.LightSensor_GetCurrentReading(m_Self);
-			if (__ret == IntPtr.Zero)
+			IntPtr retVal = LightSensorPlugin.LightSensor_GetCurrentReading(m_Self);
+			if (retVal == IntPtr.Zero)
 				return null;
-			return new LightSensorReading(__ret);
+			return new LightSensorReading(retVal);
 		}
 
 
 		public static LightSensor GetDefault()
 		{
-			IntPtr __ret = LightSensorPlugin.LightSensor_GetDefault();
-			if (__ret == IntPtr.Zero)
+			IntPtr retVal = LightSensorPlugin.LightSensor_GetDefault();
+			if (retVal == IntPtr.Zero)
 				return null;
-			return new LightSensor(__ret);
+			return new LightSensor(retVal);
 		}
 
 

@@ -24,19 +24,19 @@ namespace SmartGlass
 
 		public OrientationSensorReading GetCurrentReading()
 		{
-			IntPtr __ret = OrientationSensorPlugin.OrientationSensor_GetCurrentReading(m_Self);
-			if (__ret == IntPtr.Zero)
+			IntPtr retVal = OrientationSensorPlugin.OrientationSensor_GetCurrentReading(m_Self);
+			if (retVal == IntPtr.Zero)
 				return null;
-			return new OrientationSensorReading(__ret);
+			return new OrientationSensorReading(retVal);
 		}
 
 
 		public static OrientationSensor GetDefault()
 		{
-			IntPtr __ret = OrientationSensorPlugin.OrientationSensor_GetDefault();
-			if (__ret == IntPtr.Zero)
+			IntPtr retVal = OrientationSensorPlugin.OrientationSensor_GetDefault();
+			if (retVal == IntPtr.Zero)
 				return null;
-			return new OrientationSensor(__ret);
+			return new OrientationSensor(retVal);
 		}
 
 
