@@ -1,6 +1,6 @@
 /*
  * Stand-in of the native SmartGlass library, the console's runtime that talks to companion phones
- * and tablets, which can't be had here. It exports each entry point that src/B.cs declares and
+ * and tablets, which can't be had here. It exports each entry point that src/Plugins.cs declares and
  * keeps the devices connected now in memory: their HTML and text-entry surfaces, sensors and
  * stream. Strings cross as UTF-16 and those it returns stay its own; bool crosses as int; it calls
  * callbacks on the caller's thread before the entry point returns. The Companion_ entry points at
