@@ -9,8 +9,8 @@ using Xunit;
 namespace SmartGlass.Tests
 {
     /// <summary>
-    /// Jobs 7 to 11: what the companion gives the console through sensors, touches, text entry
-    /// and the auxiliary stream.
+    /// What the companion gives the console through sensors, touches, text entry and the
+    /// auxiliary stream.
     /// </summary>
     public class CompanionInputTests
     {

@@ -8,8 +8,8 @@ using Xunit;
 namespace SmartGlass.Tests
 {
     /// <summary>
-    /// Jobs 1 to 6 through the library's public calls, with the stand-in's companion side playing
-    /// two connected devices.
+    /// Devices, their surfaces and messages through the library's public calls, with the
+    /// stand-in's companion side playing two connected devices.
     /// </summary>
     public class DeviceTests
     {
