@@ -46,9 +46,9 @@ namespace SmartGlass.Tests
             Assert.Equal(0u, sensors.Compass.ReportInterval);
             Assert.Equal(16u, sensors.Gyrometer.MinimumReportInterval);
 
-            IDisposable[] wrappers = { acceleration, sensors.Compass.GetCurrentReading(), rotation, tilt, sensors.OrientationSensor.GetCurrentReading(),
-                sensors.Accelerometer, sensors.Compass, sensors.Gyrometer, sensors.Inclinometer, sensors.OrientationSensor, sensors };
-            AssertDisposeReleasesOnce(wrappers);
+            AssertDisposeReleasesOnce(acceleration, sensors.Compass.GetCurrentReading(), rotation, tilt,
+                sensors.OrientationSensor.GetCurrentReading(), sensors.Accelerometer, sensors.Compass,
+                sensors.Gyrometer, sensors.Inclinometer, sensors.OrientationSensor, sensors);
         }
 
         /// <summary>
